@@ -92,6 +92,16 @@ public class DocumentClass : MonoBehaviour
 	void Start ()
 	{
 		EtceteraAndroid.enableImmersiveMode(true);
+
+		if (PlayerPrefs.GetInt ("isFirstLoad") == 0)
+			ResourcesToPersistent ();
+
+		SimpleJSON.JSONNode storedVersions = SimpleJSON.JSON.Parse (File.ReadAllText (_p_path + "/versioncontrol" + _extension));
+		for (int i = 1; i <= 14; i++)
+			_version_Array [i] = storedVersions ["VERSION_CONTROL"] [i - 1] [0].Value;
+
+		if (IsInternetAvailable ())
+			StartCoroutine (FetchVersion_Data ());
 	}
 
 	/// <summary>

@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections;
+using DG.Tweening;
 
 public class SettingBtnAnimation : MonoBehaviour {
 
@@ -6,6 +8,29 @@ public class SettingBtnAnimation : MonoBehaviour {
 	public float Angle = 90f;
 	private float time = .35f;
 	public float delay;
+
+	/// <summary>
+	/// Moves out by radius at Angle degrees, starting after delay and taking time.
+	/// </summary>
+	public void MoveForward()
+	{
+		float rad = Angle * Mathf.PI / 180f;
+		StartCoroutine(Move(new Vector2(radius * Mathf.Cos(rad), radius * Mathf.Sin(rad)), false));
+	}
+
+	public void MoveBackward()
+	{
+		StartCoroutine(Move(new Vector2(0, 0), true));
+	}
+
+	IEnumerator Move(Vector2 target, bool hideAfter)
+	{
+		yield return new WaitForSeconds(delay);
+		transform.GetComponent<RectTransform> ().DOAnchorPos(target, time, false);
+		yield return new WaitForSeconds(time);
+		if (hideAfter)
+			HideButton();
+	}
 
 	/// <summary>
 	/// Resets the rotation before deactivating so the button shows unrotated when next enabled.

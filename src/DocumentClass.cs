@@ -144,9 +144,9 @@ public class DocumentClass : MonoBehaviour
 					
 					if (SavedVersions (i) != VersionData ["VERSION_CONTROL"] [i - 1] [0].AsFloat) {
 						Debug.Log ("Version " + i + " not matching");
+						linkCounter = i;
 						StartCoroutine (FetchQuestionData ());
 						
-						linkCounter = i;
 						break;
 				
 					} 

@@ -36,11 +36,6 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -59,11 +54,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
@@ -149,7 +139,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return UnityPlayer.FrameTime; } }
-		public static float time { get { return (float)UnityPlayer.now; } }
 	}
 
 	public static class Debug
@@ -357,28 +346,22 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture };
+			return new Sprite();
 		}
 	}
 
 	public class AudioSource : MonoBehaviour
 	{
 		public bool mute;
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 			Debug.Log("[AudioSource] play " + name + (mute ? " (muted)" : string.Empty));
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 	}
 
@@ -401,10 +384,8 @@ namespace UnityEngine
 	/// </summary>
 	public class WWW
 	{
-		public string url { get; private set; }
 		public string text { get; private set; } = string.Empty;
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 
 		public WWW(string url) : this(url, null, null)
 		{
@@ -416,7 +397,6 @@ namespace UnityEngine
 
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
-			this.url = url;
 			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 			if (postData != null)
 			{

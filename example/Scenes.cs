@@ -159,7 +159,7 @@ public static class Scenes
 	{
 		ButtonHandler handler = Handler();
 		IntroScript intro = Make("IntroScript").AddComponent<IntroScript>();
-		intro.introLogo = Label("IntroLogo", null, "Millionaire Quiz");
+		intro.introLogo = Label("IntroLogo", null, "Quiz");
 		intro.CurrencyTreeImages = Sprites(5);
 		intro.CurrencyIconImages = Sprites(5);
 		Picture("introMoneyTree", null);

@@ -156,7 +156,7 @@ namespace UnityEngine
 				{
 					foreach (Coroutine c in b.coroutines.ToList())
 					{
-						if (b.coroutines.Contains(c) && c.endOfFrame == endOfFrame && frame >= c.resumeFrame && now + 1e-6 >= c.resumeAt)
+						if (!b.destroyed && b.coroutines.Contains(c) && c.endOfFrame == endOfFrame && frame >= c.resumeFrame && now + 1e-6 >= c.resumeAt)
 							Step(b, c);
 					}
 				}

@@ -507,6 +507,9 @@ public class DocumentClass : MonoBehaviour
 			{
 				
 				MainGameScript._mainGameScript.HideLifeLinePopUp();
+				isLifeLineTappable = true;
+				MainGameScript._mainGameScript.LifeLineBool = false;
+				MainGameScript._mainGameScript.LifeLineString = string.Empty;
 				
 			}else if(CurrentScene == "PublicPollResult")
 			{

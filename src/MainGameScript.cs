@@ -181,7 +181,7 @@ public class MainGameScript : MonoBehaviour
 
             Debug.Log("OutPut = Q" + questionNo + "-" + (PlayerPrefs.GetInt(("Q" + questionNo)) + 1));
 
-            PlayerPrefs.SetInt("Q" + questionNo, PlayerPrefs.GetInt(("Q" + questionNo)) + 1);
+            PlayerPrefs.SetInt("Q" + questionNo, selectedQuestion + 1);
                           
             DemoEasySQLiteStaticController.Item itm = new DemoEasySQLiteStaticController.Item();
             itm = DemoEasySQLiteStaticController._obj.GetQuestionData(selectedQuestion, "q" + questionNo);

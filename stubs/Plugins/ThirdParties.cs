@@ -30,7 +30,7 @@ public class ThirdParties : MonoBehaviour
 	public string[] _achievementIDs = { string.Empty, "achievement_first_checkpoint", "achievement_second_checkpoint", "achievement_millionaire" };
 	public string[] _achievementNames = { string.Empty, "First Checkpoint", "Second Checkpoint", "Millionaire" };
 	public int[] _achievementPoints = { 0, 10, 25, 100 };
-	public double[] _achievementValues = { 0, 500, 10000, 1000000 };
+	public double[] _achievementValues = { 0, 500, 20000, 1000000 };
 	public bool b_isReviewShown;
 	public string SHARE_TEXT = "Play the quiz with me!";
 	public bool b_isNewVersionAvailable;

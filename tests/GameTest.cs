@@ -48,6 +48,14 @@ public abstract class GameTest : IDisposable
 		get { return Host.Show(); }
 	}
 
+	/// <summary>
+	/// The buttons that can be tapped now.
+	/// </summary>
+	protected string[] Buttons
+	{
+		get { return Screen.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", "); }
+	}
+
 	protected string Log
 	{
 		get { return log.ToString(); }

@@ -24,21 +24,16 @@ public class IntroTests : GameTest
 		Play("wait 4.5");
 	}
 
-	bool Tappable(string button)
-	{
-		return Screen.Split('\n').Single(l => l.StartsWith("buttons: ")).Substring(9).Split(", ").Contains(button);
-	}
-
 	[Fact]
 	public void ShortNamesAreRefusedAGoodNameIsWelcomedAndRegistered()
 	{
 		Intro();
 		Assert.Contains("EnterNameTitle", Screen);
 		Play("type NameInput alice", "type NameInput ");
-		Assert.False(Tappable("Continue"));
+		Assert.DoesNotContain("Continue", Buttons);
 		Assert.Contains("RequiredText", Screen);
 		Play("type NameInput ab");
-		Assert.False(Tappable("Continue"));
+		Assert.DoesNotContain("Continue", Buttons);
 		Assert.Contains("RequiredText", Screen);
 		Play("type NameInput ALICE");
 		Assert.DoesNotContain("RequiredText", Screen);
@@ -78,11 +73,11 @@ public class IntroTests : GameTest
 	{
 		Intro();
 		Play("tap CurrencyBtn");
-		Assert.False(Tappable("DollarCurrency"));
+		Assert.DoesNotContain("DollarCurrency", Buttons);
 		Play("tap EuroCurrency");
 		Assert.Equal("Euro", PlayerPrefs.GetString("CurrencySelected"));
-		Assert.False(Tappable("EuroCurrency"));
-		Assert.True(Tappable("DollarCurrency"));
+		Assert.DoesNotContain("EuroCurrency", Buttons);
+		Assert.Contains("DollarCurrency", Buttons);
 		Play("tap CurrencyBack");
 		Assert.DoesNotContain("CurrencyTitle", Screen);
 	}
@@ -107,7 +102,7 @@ public class IntroTests : GameTest
 			Assert.False(fan.GetChild(i).gameObject.activeSelf);
 			Assert.Equal(0, ((RectTransform)fan.GetChild(i)).anchoredPosition.y);
 		}
-		Assert.False(Tappable("SettingsBackdrop"));
+		Assert.DoesNotContain("SettingsBackdrop", Buttons);
 	}
 
 	[Fact]
@@ -167,7 +162,7 @@ public class IntroTests : GameTest
 		Play("tap CurrencyBtn", "back");
 		Assert.DoesNotContain("CurrencyTitle", Screen);
 		Play("tap SettingsBtn", "wait 0.6", "back", "wait 0.6");
-		Assert.False(Tappable("SoundBtn"));
+		Assert.DoesNotContain("SoundBtn", Buttons);
 		Play("tap SettingsBtn", "wait 0.6", "tap MoreGamesBtn", "wait 0.6");
 		Assert.Contains("GameName", Screen);
 		Play("back", "wait 0.6");

@@ -18,11 +18,6 @@ public abstract class QuizTest : GameTest
 		get { return FastestFingerScript._fastestFingerScript; }
 	}
 
-	protected string[] Buttons
-	{
-		get { return Screen.Split('\n').First(l => l.StartsWith("buttons: ")).Substring(9).Split(", "); }
-	}
-
 	protected string TotalPrize
 	{
 		get { return PlayerPrefs.GetString("TotalPrize"); }

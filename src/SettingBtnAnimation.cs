@@ -15,11 +15,13 @@ public class SettingBtnAnimation : MonoBehaviour {
 	public void MoveForward()
 	{
 		float rad = Angle * Mathf.PI / 180f;
+		StopAllCoroutines();
 		StartCoroutine(Move(new Vector2(radius * Mathf.Cos(rad), radius * Mathf.Sin(rad)), false));
 	}
 
 	public void MoveBackward()
 	{
+		StopAllCoroutines();
 		StartCoroutine(Move(new Vector2(0, 0), true));
 	}
 

@@ -103,6 +103,9 @@ public class IntroTests : GameTest
 			Assert.Equal(0, ((RectTransform)fan.GetChild(i)).anchoredPosition.y);
 		}
 		Assert.DoesNotContain("SettingsBackdrop", Buttons);
+		Play("tap SettingsBtn", "wait 0.6", "back", "tap SettingsBtn", "wait 1");
+		foreach (string item in new[] { "SoundBtn", "SpeakText", "ShareBtn", "RateBtn", "MoreGamesBtn" })
+			Assert.Contains(item, Buttons);
 	}
 
 	[Fact]

@@ -353,6 +353,11 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.methodName == methodName);
 		}
 
+		public void StopAllCoroutines()
+		{
+			coroutines.Clear();
+		}
+
 		public static void print(object message)
 		{
 			Debug.Log(message);

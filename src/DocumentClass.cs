@@ -20,7 +20,7 @@ public class DocumentClass : MonoBehaviour
 
 	/// <summary>
 	/// SavedVersions parses these with float.Parse, so each slot read must hold a number. Slot i (1
-	/// to 14) is compared with server entry i-1.
+	/// to 14) is compared with server entry i-1, and slot 0 (the FFF set) with entry 14.
 	/// </summary>
 	string [] _version_Array = 
 	{
@@ -99,6 +99,7 @@ public class DocumentClass : MonoBehaviour
 		SimpleJSON.JSONNode storedVersions = SimpleJSON.JSON.Parse (File.ReadAllText (_p_path + "/versioncontrol" + _extension));
 		for (int i = 1; i <= 14; i++)
 			_version_Array [i] = storedVersions ["VERSION_CONTROL"] [i - 1] [0].Value;
+		_version_Array [0] = storedVersions ["VERSION_CONTROL"] [14] [0].Value;
 
 		if (IsInternetAvailable ())
 			StartCoroutine (FetchVersion_Data ());
@@ -130,7 +131,7 @@ public class DocumentClass : MonoBehaviour
 			
 			if (VersionData ["VERSION_CONTROL"].Count > 0) {
 				
-				if (SavedVersions (14) != VersionData ["VERSION_CONTROL"] [14] [0].AsFloat) {
+				if (SavedVersions (0) != VersionData ["VERSION_CONTROL"] [14] [0].AsFloat) {
 
 
 
@@ -173,7 +174,8 @@ public class DocumentClass : MonoBehaviour
 
 		Debug.Log ("2Nd Launch Fetching FFF Data = " + _fff_www.text);
 
-		WriteJsonData ("fff", _fff_www.text);
+		if (_fff_www.error == null)
+			WriteJsonData ("fff", _fff_www.text);
 
 		StopCoroutine ("FetchFFF_Data");
 
@@ -181,8 +183,8 @@ public class DocumentClass : MonoBehaviour
 	
 	/// <summary>
 	/// Writes set linkCounter, then restarts itself for the next mismatch. The versioncontrol file
-	/// is written only when no mismatch remains. An interrupted chain therefore leaves the old
-	/// versions stored, and the next check retries.
+	/// is written only when no mismatch remains. A failed fetch ends the chain, so it and an
+	/// interrupted chain leave the old versions stored, and the next check retries.
 	/// </summary>
 	IEnumerator FetchQuestionData ()
 	{
@@ -195,6 +197,11 @@ public class DocumentClass : MonoBehaviour
 		_www[linkCounter] = new WWW (_questionUrl [linkCounter]);
 		
 		yield return _www [linkCounter];
+		
+		if (_www [linkCounter].error != null) {
+			Debug.Log ("Question Data Error :  " + _www [linkCounter].error);
+			yield break;
+		}
 		
 		WriteJsonData ("q" + linkCounter, _www [linkCounter].text);
 

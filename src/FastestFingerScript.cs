@@ -236,6 +236,7 @@ public class FastestFingerScript : MonoBehaviour {
 	public void FFF_TimeOut()
 	{
 		EtceteraAndroid.stop();
+		SoundManager._obj.StopFFF_Music();
 		
 		fff_Complete = true;
 		fff_Win = false;

@@ -54,9 +54,9 @@ public class LeaderboardData : MonoBehaviour
         LeaderboardStripArray = new List<GameObject>();
 	}
 	/// <summary>
-	/// New strips are only ever added, never removed, so the pool grows to the largest list seen.
-	/// Rows beyond the first 10 grow the content height by 33 each; for example 25 entries give 33
-	/// * 15 = 495.
+	/// New strips are only ever added, never removed, so the pool grows to the largest list seen;
+	/// strips past the list are hidden. Rows beyond the first 10 grow the content height by 33 each;
+	/// for example 25 entries give 33 * 15 = 495, and 10 or fewer give 0.
 	/// </summary>
 	private void SetGridSize()
     {
@@ -77,6 +77,8 @@ public class LeaderboardData : MonoBehaviour
 
             }
         }
+        for (int i = 0; i < LeaderboardStripArray.Count; i++)
+            LeaderboardStripArray[i].SetActive(i < m_LeaderboardData.Count);
 
         RectTransform rt = GetComponent<RectTransform>();
         if (m_LeaderboardData.Count > 10)
@@ -84,6 +86,10 @@ public class LeaderboardData : MonoBehaviour
            int nextCount = m_LeaderboardData.Count-10;
                rt.sizeDelta = new Vector2(0, 33 * nextCount);
            
+        }
+        else
+        {
+            rt.sizeDelta = new Vector2(0, 0);
         }
 
     }

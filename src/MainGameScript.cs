@@ -369,14 +369,12 @@ public class MainGameScript : MonoBehaviour
 
 	            if(questionNo == 2)
 	            {
-	                TriggerEvents();
 	                ThirdParties.i.ReportAchievements(ThirdParties.i._achievementIDs[1], ThirdParties.i._achievementNames[1], ThirdParties.i._achievementPoints[1]);
 
 	            }
 
 	            if(questionNo == 7)
 	            {
-	                TriggerEvents();
 	                ThirdParties.i.ReportAchievements(ThirdParties.i._achievementIDs[2], ThirdParties.i._achievementNames[2], ThirdParties.i._achievementPoints[2]);
 
 	            }

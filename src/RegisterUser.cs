@@ -41,9 +41,9 @@ public class RegisterUser : MonoBehaviour
 	//============================================================================//
 	public void ContinueGame ()
 	{
-		// An empty name shows the required-text prompt and stops here, so nothing is saved or
+		// An empty or blank name shows the required-text prompt and stops here, so nothing is saved or
 		// sent.
-		if (DocumentClass._docClass.m_userName == string.Empty) {
+		if (DocumentClass._docClass.m_userName.Trim () == string.Empty) {
 			InputBox._obj.requiredText.SetActive (true);
 			return;
 		}

@@ -71,5 +71,21 @@ public class UpdateTests : GameTest
 		Assert.Equal(q14, Stored("q14"));
 		Assert.Equal(Bundled("q4"), Stored("q4"));
 		Assert.Equal(Bundled("fff"), Stored("fff"));
+		Host.Start();
+		Play("wait 1");
+		Assert.Equal(Bundled("fff"), Stored("fff"));
+	}
+
+	[Fact]
+	public void AFailedFetchKeepsTheStoredSetsAndVersions()
+	{
+		Serve(3, 15);
+		File.Delete(Path.Combine(served, "q3.json"));
+		File.Delete(Path.Combine(served, "fff.json"));
+		Start(served);
+		Play("wait 1");
+		Assert.Equal(Bundled("q3"), Stored("q3"));
+		Assert.Equal(Bundled("fff"), Stored("fff"));
+		Assert.Equal(Bundled("versioncontrol"), Stored("versioncontrol"));
 	}
 }

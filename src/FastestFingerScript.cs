@@ -122,12 +122,12 @@ public class FastestFingerScript : MonoBehaviour {
 	{ 
 		
 		EtceteraAndroid.stop();
-		TTSQueueMode QUEUE_ADD  = TTSQueueMode.QUEUE_ADD;
+		TTSQueueMode speechMode = TTSQueueMode.Add;
 		string pauseText = "          ";
 		
 		FFF_Question.transform.GetComponent<Text>().text = "Q. " + fff_Data.Q;
-		DocumentClass._docClass.Speak(fff_Data.Q,QUEUE_ADD);
-		DocumentClass._docClass.Speak(pauseText,QUEUE_ADD);
+		DocumentClass._docClass.Speak(fff_Data.Q,speechMode);
+		DocumentClass._docClass.Speak(pauseText,speechMode);
 		
 		// totalOptionLength is read from the live buttons and fixes how many presses end the
 		// round.
@@ -145,28 +145,28 @@ public class FastestFingerScript : MonoBehaviour {
 		startCountDown = true;
 		
 		
-		TTSQueueMode QUEUE_ADD  = TTSQueueMode.QUEUE_ADD;
+		TTSQueueMode speechMode = TTSQueueMode.Add;
 		string pauseText = "          ";
 		
-		DocumentClass._docClass.Speak("Your Options are...........",QUEUE_ADD);
+		DocumentClass._docClass.Speak("Your Options are...........",speechMode);
 		
 		optionContainer.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = "A: " + fff_Data.A;
 		optionContainer.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = "B: " + fff_Data.B;
 		optionContainer.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().text = "C: " + fff_Data.C;
 		optionContainer.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().text = "D: " + fff_Data.D;
 		
-		DocumentClass._docClass.Speak(pauseText,QUEUE_ADD);
+		DocumentClass._docClass.Speak(pauseText,speechMode);
 		
-		DocumentClass._docClass.Speak(fff_Data.A,QUEUE_ADD);
-		DocumentClass._docClass.Speak(pauseText,QUEUE_ADD);
+		DocumentClass._docClass.Speak(fff_Data.A,speechMode);
+		DocumentClass._docClass.Speak(pauseText,speechMode);
 		
-		DocumentClass._docClass.Speak(fff_Data.B,QUEUE_ADD);
-		DocumentClass._docClass.Speak(pauseText,QUEUE_ADD);
+		DocumentClass._docClass.Speak(fff_Data.B,speechMode);
+		DocumentClass._docClass.Speak(pauseText,speechMode);
 		
-		DocumentClass._docClass.Speak(fff_Data.C,QUEUE_ADD);
-		DocumentClass._docClass.Speak(pauseText,QUEUE_ADD);
+		DocumentClass._docClass.Speak(fff_Data.C,speechMode);
+		DocumentClass._docClass.Speak(pauseText,speechMode);
 		
-		DocumentClass._docClass.Speak(fff_Data.D,QUEUE_ADD);
+		DocumentClass._docClass.Speak(fff_Data.D,speechMode);
 		
 		
     }

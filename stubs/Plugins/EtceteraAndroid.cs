@@ -4,8 +4,7 @@ using UnityEngine;
 
 public enum TTSQueueMode
 {
-	Add,
-	QUEUE_ADD
+	Add
 }
 
 public static class EtceteraAndroid

@@ -211,11 +211,11 @@ public class MainGameScript : MonoBehaviour
     {
         TTSQueueMode speechMode = TTSQueueMode.Add;
 
-        string SpeakText = "          ";
+        string pauseText = "          ";
 
         DocumentClass._docClass.Speak(main_data.Q, speechMode);
 
-        DocumentClass._docClass.Speak(SpeakText, speechMode);
+        DocumentClass._docClass.Speak(pauseText, speechMode);
     }
 
     void SetOptionData()
@@ -223,7 +223,7 @@ public class MainGameScript : MonoBehaviour
         optionSet = true;
         TTSQueueMode speechMode = TTSQueueMode.Add;
 
-        string SpeakText = "          ";
+        string pauseText = "          ";
 
         DocumentClass._docClass.Speak("Your Options are", speechMode);
 
@@ -232,19 +232,19 @@ public class MainGameScript : MonoBehaviour
         optionContainer.transform.GetChild(2).transform.GetChild(0).GetComponent<Text>().text = "C: " + main_data.C;
         optionContainer.transform.GetChild(3).transform.GetChild(0).GetComponent<Text>().text = "D: " + main_data.D;
 
-        DocumentClass._docClass.Speak(SpeakText, speechMode);
+        DocumentClass._docClass.Speak(pauseText, speechMode);
 
         DocumentClass._docClass.Speak(main_data.A, speechMode);
 
-        DocumentClass._docClass.Speak(SpeakText, speechMode);
+        DocumentClass._docClass.Speak(pauseText, speechMode);
 
         DocumentClass._docClass.Speak(main_data.B, speechMode);
 
-        DocumentClass._docClass.Speak(SpeakText, speechMode);
+        DocumentClass._docClass.Speak(pauseText, speechMode);
 
         DocumentClass._docClass.Speak(main_data.C, speechMode);
 
-        DocumentClass._docClass.Speak(SpeakText, speechMode);
+        DocumentClass._docClass.Speak(pauseText, speechMode);
 
         DocumentClass._docClass.Speak(main_data.D, speechMode);
     }

@@ -160,7 +160,7 @@ public class ButtonHandler : MonoBehaviour {
 	public void QuitGameYes(){
 		// The pending option setup is cancelled and sounds are stopped before the quit message
 		// appears. Intro music starts last.
-		MainGameScript._mainGameScript.CancelSetOptionDadaInvoke ();
+		MainGameScript._mainGameScript.CancelSetOptionDataInvoke ();
 		EtceteraAndroid.stop ();
 		SoundManager._obj.StopAllSounds ();
 		MainGameScript._mainGameScript.HideQuitGamePopUp ();

@@ -249,7 +249,7 @@ public class MainGameScript : MonoBehaviour
         DocumentClass._docClass.Speak(main_data.D, speechMode);
     }
 
-    public void CancelSetOptionDadaInvoke()
+    public void CancelSetOptionDataInvoke()
     {
         CancelInvoke("SetOptionData");
     }

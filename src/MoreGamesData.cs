@@ -50,28 +50,28 @@ public class MoreGamesData : MonoBehaviour
 		{
 			for (int i = 0; i < ThirdParties.i.TotalNumberOfGames; i++) 
 			{
-				GameObject prelIns = Instantiate (m_strip, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-				prelIns.transform.SetParent (_parentMoreGames.transform);
+				GameObject strip = Instantiate (m_strip, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				strip.transform.SetParent (_parentMoreGames.transform);
 				// This index name is replaced by game_no in SetMoreGamesData, and game_no is what
-				// MyMethod later parses.
-				prelIns.name = i.ToString();
-				prelIns.transform.localScale = new Vector3 (1, 1, 1);
+				// OpenGameLink later parses.
+				strip.name = i.ToString();
+				strip.transform.localScale = new Vector3 (1, 1, 1);
 
-				Button btnMoreGames = prelIns.GetComponent<Button> ();
-				btnMoreGames.onClick.AddListener(() => {MyMethod(btnMoreGames);});
-				MoreGamesStripArray.Add (prelIns);
+				Button btnMoreGames = strip.GetComponent<Button> ();
+				btnMoreGames.onClick.AddListener(() => {OpenGameLink(btnMoreGames);});
+				MoreGamesStripArray.Add (strip);
 			}
 			SetMoreGamesData ();
 		}
 	}
 
-	private void MyMethod(Button num)
+	private void OpenGameLink(Button button)
 	{
 		// Button.ToString() gives the object name plus " (UnityEngine.UI.Button)", so stripping
 		// that suffix leaves the strip's name, which must parse as an int.
-		string nummer = num.ToString().Replace(" (UnityEngine.UI.Button)",string.Empty);
-		int number = int.Parse(nummer);
-		Debug.Log("1111111111     :  "  + nummer );
+		string stripName = button.ToString().Replace(" (UnityEngine.UI.Button)",string.Empty);
+		int number = int.Parse(stripName);
+		Debug.Log("1111111111     :  "  + stripName );
 		// The parsed name is treated as 1-based, so a strip named "3" opens moreGamesList[2].
 		string url = ThirdParties.i.moreGamesList[number-1].game_link;
 		ThirdParties.i.FlurryEvents ("More Games");

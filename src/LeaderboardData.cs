@@ -104,10 +104,10 @@ public class LeaderboardData : MonoBehaviour
         SetGridSize();
         for (int i = 0; i < m_LeaderboardData.Count; i++)
         {
-            ((Text)LeaderboardStripArray[i].transform.GetChild(1).gameObject.GetComponent<Text>()).text = (i + 1).ToString();
+            LeaderboardStripArray[i].transform.GetChild(1).gameObject.GetComponent<Text>().text = (i + 1).ToString();
 
             string m_name = m_LeaderboardData[i].s_name;
-            m_name = FirstCharToUpper(m_name);
+            m_name = ToTitleCase(m_name);
 
             // Names longer than maxNameLength are cut and marked with "..", so 18 kept characters
             // give 20 shown.
@@ -117,22 +117,21 @@ public class LeaderboardData : MonoBehaviour
                 m_name = m_name + "..";
             }
 
-            ((Text)LeaderboardStripArray[i].transform.GetChild(2).gameObject.GetComponent<Text>()).text = m_name;
-            ((Text)LeaderboardStripArray[i].transform.GetChild(3).gameObject.GetComponent<Text>()).text = string.Format("{0:#,###0}", double.Parse(m_LeaderboardData[i].s_score));
+            LeaderboardStripArray[i].transform.GetChild(2).gameObject.GetComponent<Text>().text = m_name;
+            LeaderboardStripArray[i].transform.GetChild(3).gameObject.GetComponent<Text>().text = string.Format("{0:#,###0}", double.Parse(m_LeaderboardData[i].s_score));
         }
 
-		((Text)youRank.transform.GetChild(0).gameObject.GetComponent<Text>()).text = m_myRank;
-		((Text)youRank.transform.GetChild(1).gameObject.GetComponent<Text>()).text = "You";
-		((Text)youRank.transform.GetChild(2).gameObject.GetComponent<Text>()).text = string.Format("{0:#,###0}", double.Parse(m_myScore));
+		youRank.transform.GetChild(0).gameObject.GetComponent<Text>().text = m_myRank;
+		youRank.transform.GetChild(1).gameObject.GetComponent<Text>().text = "You";
+		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = string.Format("{0:#,###0}", double.Parse(m_myScore));
 	}
 
 	/// <summary>
-	/// ToTitleCase capitalises the first letter of every word, not only the first character.
+	/// Capitalises the first letter of every word, not only the first character.
 	/// </summary>
-	private string FirstCharToUpper(string input)
+	private string ToTitleCase(string input)
 	{
-		string myname = CultureInfo.CurrentCulture.TextInfo.ToTitleCase( input ); 
-		return myname;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase( input ); 
 	}
 
 	/// <summary>
@@ -177,11 +176,11 @@ public class LeaderboardData : MonoBehaviour
 			
 		if (request.error != null) 
 		{
-			Debug.Log (filterStr + "  update_score   request error: " + request.error.ToString ());
+			Debug.Log (filterStr + "  update_score   request error: " + request.error);
 		} 
 		else 
 		{
-			Debug.Log (filterStr + "******************score update success*******************" + request.text.ToString ());
+			Debug.Log (filterStr + "******************score update success*******************" + request.text);
 
             // The leaderboard is fetched again only after a successful submit.
             m_GetLeaderBoard();
@@ -235,13 +234,13 @@ public class LeaderboardData : MonoBehaviour
 
         if (request.error != null)
         {
-            Debug.Log(filterStr + "    get_leaderboard  request error: " + request.error.ToString());
+            Debug.Log(filterStr + "    get_leaderboard  request error: " + request.error);
         }
         else
         {
             m_LeaderboardData = new List<SetLeaderboradData>();
 
-            Debug.Log(filterStr + "    ******************score update success*******************" + request.text.ToString());
+            Debug.Log(filterStr + "    ******************score update success*******************" + request.text);
             JSONNode jd = JSON.Parse(request.text);
 
             // A result that is false or missing leaves m_LeaderboardData empty and does not show
@@ -307,12 +306,12 @@ public class LeaderboardData : MonoBehaviour
 		string m_data = score + key;
 		
 		ASCIIEncoding encoding = new ASCIIEncoding();
-		SHA1Managed SHhash = new SHA1Managed();
-		byte[] hashedDataBytes = SHhash.ComputeHash(encoding.GetBytes(m_data));
+		SHA1Managed sha1 = new SHA1Managed();
+		byte[] hashedDataBytes = sha1.ComputeHash(encoding.GetBytes(m_data));
 		// Gives lowercase hex with no separators, 40 characters for SHA-1.
 		string hashedDatastring = System.BitConverter.ToString(hashedDataBytes).Replace("-", string.Empty).ToLowerInvariant();
 		
-		Debug.Log("str  :  " + hashedDatastring.ToString());
+		Debug.Log("str  :  " + hashedDatastring);
 		
 		return hashedDatastring;
 	}

@@ -120,7 +120,7 @@ public class DocumentClass : MonoBehaviour
 		if (_version_www.error != null) {
 			
 			
-			Debug.Log ("Version Control Data  Error :  " + _version_www.error.ToString ());
+			Debug.Log ("Version Control Data  Error :  " + _version_www.error);
 			
 		} else {
 			

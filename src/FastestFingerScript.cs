@@ -78,7 +78,7 @@ public class FastestFingerScript : MonoBehaviour {
 			// The clock only runs between SetOptionData and the last option press, so the time
 			// spent reading the question does not count.
 			fff_totalTime -= Time.deltaTime;
-			countDownTimer.transform.GetComponent<Text>().text = string.Format("{0:00.00}", fff_totalTime).ToString();
+			countDownTimer.transform.GetComponent<Text>().text = string.Format("{0:00.00}", fff_totalTime);
 			
 		}
 		

@@ -123,9 +123,9 @@ public class RegisterUser : MonoBehaviour
 		WWW request = new WWW (link_register_user, pData);
 		yield return request;
 		if (request.error != null) {
-			Debug.Log (filterStr + "-------------register error--------: " + request.error.ToString ());
+			Debug.Log (filterStr + "-------------register error--------: " + request.error);
 		} else {
-			Debug.Log (filterStr + "******************registration success*******************" + request.text.ToString ());
+			Debug.Log (filterStr + "******************registration success*******************" + request.text);
 			
 			JSONNode jd = JSON.Parse (request.text);
 
@@ -176,7 +176,7 @@ public class RegisterUser : MonoBehaviour
 		var hashedDataBytes = sha1.ComputeHash (ascii.GetBytes (m_data));
 		var hashedDataString = BitConverter.ToString (hashedDataBytes).Replace ("-", string.Empty).ToLowerInvariant ();
 
-		Debug.Log ("str  :  " + hashedDataString.ToString ());
+		Debug.Log ("str  :  " + hashedDataString);
 		return hashedDataString;
 	}
 	public void HideEditNameScreen()

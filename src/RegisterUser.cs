@@ -171,9 +171,9 @@ public class RegisterUser : MonoBehaviour
 		// score.ToString() uses the current culture, so the hashed text, and thus the key, can
 		// differ by device locale.
 		string m_data = score.ToString () + key;
-		Encoding ascii = new UTF8Encoding (true, true);
+		Encoding encoding = new UTF8Encoding (true, true);
 		SHA1Managed sha1 = new SHA1Managed ();
-		var hashedDataBytes = sha1.ComputeHash (ascii.GetBytes (m_data));
+		var hashedDataBytes = sha1.ComputeHash (encoding.GetBytes (m_data));
 		var hashedDataString = BitConverter.ToString (hashedDataBytes).Replace ("-", string.Empty).ToLowerInvariant ();
 
 		Debug.Log ("str  :  " + hashedDataString);

@@ -159,9 +159,7 @@ public class DocumentClass : MonoBehaviour
 	float SavedVersions (int _index)
 	{
 		
-		float f = float.Parse (_version_Array [_index]);
-		
-		return f;
+		return float.Parse (_version_Array [_index]);
 		
 	}
 
@@ -287,14 +285,9 @@ public class DocumentClass : MonoBehaviour
 		}
 		
 		
-		string content = string.Empty;
-		
 		TextAsset t = Resources.Load<TextAsset>(filename);
 		
-		content = t.text;
-		
-		
-		return content;
+		return t.text;
 		
 	}
 

@@ -104,8 +104,7 @@ public class FastestFingerScript : MonoBehaviour {
 			PlayerPrefs.SetInt("FFF",queCount + 1);
 			
 			
-			DemoEasySQLiteStaticController.Item item = new DemoEasySQLiteStaticController.Item();
-			item = DemoEasySQLiteStaticController._obj.GetQuestionData(queCount,"fff");
+			DemoEasySQLiteStaticController.Item item = DemoEasySQLiteStaticController._obj.GetQuestionData(queCount,"fff");
 			fff_Data.Q = item.Q;
 			fff_Data.A = item.A;
 			fff_Data.B = item.B;

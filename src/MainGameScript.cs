@@ -183,8 +183,7 @@ public class MainGameScript : MonoBehaviour
 
             PlayerPrefs.SetInt("Q" + questionNo, selectedQuestion + 1);
                           
-            DemoEasySQLiteStaticController.Item itm = new DemoEasySQLiteStaticController.Item();
-            itm = DemoEasySQLiteStaticController._obj.GetQuestionData(selectedQuestion, "q" + questionNo);
+            DemoEasySQLiteStaticController.Item itm = DemoEasySQLiteStaticController._obj.GetQuestionData(selectedQuestion, "q" + questionNo);
 
             main_data.Q = itm.Q;
             main_data.A = itm.A;

@@ -588,7 +588,7 @@ public class MainGameScript : MonoBehaviour
     {
         GameObject correctAnswer = GameObject.Find(main_data.ANS);
         GameObject currentAnswer = GameObject.Find("CurrentQuestion");
-        if ((bool)correctAnswer)
+        if (correctAnswer)
         {
             Image[] correctImages = correctAnswer.GetComponentsInChildren<Image>();
             if (swapCount % 2 == 0)
@@ -610,7 +610,7 @@ public class MainGameScript : MonoBehaviour
             }
         }
 
-        if((bool)currentAnswer && rightAnswer == true)
+        if(currentAnswer && rightAnswer == true)
         {
             Image[] currentImages = currentAnswer.GetComponentsInChildren<Image>();
             if(swapCount % 2 == 0)
@@ -636,7 +636,7 @@ public class MainGameScript : MonoBehaviour
     {
         GameObject wrongAnswer = GameObject.Find(answerBtnName);
 
-        if ((bool)wrongAnswer)
+        if (wrongAnswer)
         {
             Image[] wrongImages = wrongAnswer.GetComponentsInChildren<Image>();
             if (swapCount % 2 == 0)

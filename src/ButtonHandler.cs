@@ -28,7 +28,7 @@ public class ButtonHandler : MonoBehaviour {
 	public void OnPlayClicked(){
 		ThirdParties.i.FlurryEvents("Play Clicked");
 		ThirdParties.i.GA_LogScreen("Play Clicked");
-		AutoFade.LoadLevel("FastestFingerFirst", 0.5f, 0.5f, Color.black);
+		AutoFade.LoadLevel("FastestFingerFirst", DocumentClass._docClass.fadeTime, DocumentClass._docClass.fadeTime, Color.black);
 	}
 
 	public void OnQuitClicked(){
@@ -73,7 +73,7 @@ public class ButtonHandler : MonoBehaviour {
 	}
 
 	public void GotoIntroScreen(){
-		AutoFade.LoadLevel ("IntroScreen", 0.5f, 0.5f, Color.black);
+		AutoFade.LoadLevel ("IntroScreen", DocumentClass._docClass.fadeTime, DocumentClass._docClass.fadeTime, Color.black);
 	}
 
 	public void OnLifeLineClicked(){

@@ -520,11 +520,11 @@ public class DocumentClass : MonoBehaviour
 			}else if(CurrentScene == "GameLoseScene")
 			{
 				
-				AutoFade.LoadLevel("IntroScreen", 0.5f,0.5f,Color.black);
+				AutoFade.LoadLevel("IntroScreen", _docClass.fadeTime, _docClass.fadeTime,Color.black);
 			}else if(CurrentScene == "GameQuitScene")
 			{
 				
-				AutoFade.LoadLevel("IntroScreen", 0.5f,0.5f,Color.black);
+				AutoFade.LoadLevel("IntroScreen", _docClass.fadeTime, _docClass.fadeTime,Color.black);
 			}else if(CurrentScene == "MoreGameScreen")
 			{
 				

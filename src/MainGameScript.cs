@@ -773,7 +773,7 @@ public class MainGameScript : MonoBehaviour
     void GameWin()
     {
         isMessageBoxShown = false; 
-        AutoFade.LoadLevel("GameWin", 0.5f, 0.5f, Color.black);
+        AutoFade.LoadLevel("GameWin", DocumentClass._docClass.fadeTime, DocumentClass._docClass.fadeTime, Color.black);
     }
 
     public void ShowLifeLinePopUp()

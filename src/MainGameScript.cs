@@ -780,27 +780,27 @@ public class MainGameScript : MonoBehaviour
     {
 		DocumentClass.CurrentScene = "LifeLinePopUp";
         LifeLinePopUp.transform.gameObject.SetActive(true);
-        string LifeLineString1 = string.Empty;
+        string lifeLineName = string.Empty;
         switch (LifeLineString)
         {
             case "AudiencePoll":
-                LifeLineString1 = "Audience Poll";
+                lifeLineName = "Audience Poll";
                 break;
 
             case "DoubleDip":
-                LifeLineString1 = "Double Dip";
+                lifeLineName = "Double Dip";
                 break;
 
             case "5050":
-                LifeLineString1 = "50 50";
+                lifeLineName = "50 50";
                 break;
 
             case "FlipQuestion":
-                LifeLineString1 = "Flip Question";
+                lifeLineName = "Flip Question";
                 break;
 
         }
-        LifeLinePopUp.transform.Find("PopUp").transform.Find("box").Find("LifeLineText").GetComponent<Text>().text = "Life Line \"" +LifeLineString1 + "\"";
+        LifeLinePopUp.transform.Find("PopUp").transform.Find("box").Find("LifeLineText").GetComponent<Text>().text = "Life Line \"" +lifeLineName + "\"";
     }
 
     public void HideLifeLinePopUp()

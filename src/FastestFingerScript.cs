@@ -208,10 +208,10 @@ public class FastestFingerScript : MonoBehaviour {
 				float time = 10 - fff_totalTime;
 				SoundManager._obj.PlayClapMusic();
 				
-				string winmessage = "Congratulation, You won the Fastest Finger First Round in " + string.Format("{0:00.00}", time) + " seconds";
+				string resultMessage = "Congratulation, You won the Fastest Finger First Round in " + string.Format("{0:00.00}", time) + " seconds";
 				
-				DocumentClass._docClass.Speak(winmessage);
-				fff_won_image.transform.FindChild("winText").GetComponent<Text>().text = winmessage;
+				DocumentClass._docClass.Speak(resultMessage);
+				fff_won_image.transform.FindChild("winText").GetComponent<Text>().text = resultMessage;
 				
 				fff_won_image.transform.FindChild("nextBtn").transform.FindChild("PlayGame").GetComponent<Text>().text = "Play Game";
 			}
@@ -221,9 +221,9 @@ public class FastestFingerScript : MonoBehaviour {
 				
 				fff_won_image.transform.gameObject.SetActive(true);
 				
-				string winmessage = "Sorry, You given the wrong answer. You lost the Fastest Finger First Round";
-				DocumentClass._docClass.Speak(winmessage);
-				fff_won_image.transform.FindChild("winText").GetComponent<Text>().text =	winmessage;
+				string resultMessage = "Sorry, You given the wrong answer. You lost the Fastest Finger First Round";
+				DocumentClass._docClass.Speak(resultMessage);
+				fff_won_image.transform.FindChild("winText").GetComponent<Text>().text =	resultMessage;
 				fff_won_image.transform.FindChild("nextBtn").transform.FindChild("PlayGame").GetComponent<Text>().text = "Play Again";
 				
 			}
@@ -241,10 +241,10 @@ public class FastestFingerScript : MonoBehaviour {
 		fff_Win = false;
 		fff_won_image.transform.gameObject.SetActive(true);
 		
-		string winmessage = "Sorry, You ran out of time. You lost the Fastest Finger First Round";
-		DocumentClass._docClass.Speak(winmessage);
+		string resultMessage = "Sorry, You ran out of time. You lost the Fastest Finger First Round";
+		DocumentClass._docClass.Speak(resultMessage);
 		
-		fff_won_image.transform.FindChild("winText").GetComponent<Text>().text =	winmessage;
+		fff_won_image.transform.FindChild("winText").GetComponent<Text>().text =	resultMessage;
 		fff_won_image.transform.FindChild("nextBtn").transform.FindChild("PlayGame").GetComponent<Text>().text = "Play Again";
 	}
 	//-----------------------------------------------------------------------------------------------------//

@@ -428,7 +428,7 @@ public class DocumentClass : MonoBehaviour
 	
 	
 	
-	public static string  GetStringToDouble(string str1, string str2)
+	public static string  AddNumberStrings(string str1, string str2)
 	{
 		
 		

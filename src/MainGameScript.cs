@@ -383,7 +383,7 @@ public class MainGameScript : MonoBehaviour
             else if (questionNo == 14)
             {
                 TriggerEvents();
-                PlayerPrefs.SetString("TotalPrize", DocumentClass.GetStringToDouble(PlayerPrefs.GetString("TotalPrize"), prizeArray[14].ToString()));
+                PlayerPrefs.SetString("TotalPrize", DocumentClass.AddNumberStrings(PlayerPrefs.GetString("TotalPrize"), prizeArray[14].ToString()));
                 Debug.Log("AAAAAAAAAAAAAAAAAA" + PlayerPrefs.GetString("TotalPrize"));
                 ThirdParties.i.ReportScoreFunc(double.Parse(PlayerPrefs.GetString("TotalPrize")), ThirdParties.i._leaderboardID);
 
@@ -687,7 +687,7 @@ public class MainGameScript : MonoBehaviour
         Debug.Log("Question Number================" + questionNo +"\tMoney =======" +  prizeArray[questionNo]);
         if (questionNo <= 2)
         {
-            PlayerPrefs.SetString("TotalPrize", DocumentClass.GetStringToDouble(PlayerPrefs.GetString("TotalPrize"), prizeArray[0].ToString()));
+            PlayerPrefs.SetString("TotalPrize", DocumentClass.AddNumberStrings(PlayerPrefs.GetString("TotalPrize"), prizeArray[0].ToString()));
             ThirdParties.i.ReportScoreFunc(double.Parse(PlayerPrefs.GetString("TotalPrize")), ThirdParties.i._leaderboardID);
             ScoreToSubmit = prizeArray[0];
             SubmitScoreToGlobalLeaderboard(ScoreToSubmit,0);
@@ -696,7 +696,7 @@ public class MainGameScript : MonoBehaviour
         }
         else if (questionNo > 2 && questionNo <= 7)
         {
-            PlayerPrefs.SetString("TotalPrize", DocumentClass.GetStringToDouble(PlayerPrefs.GetString("TotalPrize"), prizeArray[2].ToString()));
+            PlayerPrefs.SetString("TotalPrize", DocumentClass.AddNumberStrings(PlayerPrefs.GetString("TotalPrize"), prizeArray[2].ToString()));
             ThirdParties.i.ReportScoreFunc(double.Parse(PlayerPrefs.GetString("TotalPrize")), ThirdParties.i._leaderboardID);
             ScoreToSubmit = prizeArray[2];
             SubmitScoreToGlobalLeaderboard(ScoreToSubmit, 2);
@@ -705,7 +705,7 @@ public class MainGameScript : MonoBehaviour
         }
         else if (questionNo > 7)
         {
-            PlayerPrefs.SetString("TotalPrize", DocumentClass.GetStringToDouble(PlayerPrefs.GetString("TotalPrize"), prizeArray[7].ToString()));
+            PlayerPrefs.SetString("TotalPrize", DocumentClass.AddNumberStrings(PlayerPrefs.GetString("TotalPrize"), prizeArray[7].ToString()));
             ThirdParties.i.ReportScoreFunc(double.Parse(PlayerPrefs.GetString("TotalPrize")), ThirdParties.i._leaderboardID);
             ScoreToSubmit = prizeArray[7];
             SubmitScoreToGlobalLeaderboard(ScoreToSubmit, 7);
@@ -1013,7 +1013,7 @@ public class MainGameScript : MonoBehaviour
     {
         Debug.Log("Question Number================" + questionNo + "\tMoney =======" + prizeArray[questionNo]);
         EtceteraAndroid.stop();
-        PlayerPrefs.SetString("TotalPrize", DocumentClass.GetStringToDouble(PlayerPrefs.GetString("TotalPrize"), prizeArray[questionNo - 1].ToString()));
+        PlayerPrefs.SetString("TotalPrize", DocumentClass.AddNumberStrings(PlayerPrefs.GetString("TotalPrize"), prizeArray[questionNo - 1].ToString()));
         ThirdParties.i.ReportScoreFunc(double.Parse(PlayerPrefs.GetString("TotalPrize")), ThirdParties.i._leaderboardID);
         ScoreToSubmit = prizeArray[questionNo-1];
         SubmitScoreToGlobalLeaderboard(ScoreToSubmit, questionNo - 1);

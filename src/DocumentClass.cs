@@ -299,20 +299,20 @@ public class DocumentClass : MonoBehaviour
 	/// </summary>
 	public void ResourcesToPersistent()
 	{
-		TextAsset _f_T = Resources.Load<TextAsset>("fff");
+		TextAsset fffAsset = Resources.Load<TextAsset>("fff");
 
-		WriteJsonData ("fff", _f_T.text);
+		WriteJsonData ("fff", fffAsset.text);
 
-		TextAsset _v_c_T = Resources.Load<TextAsset>("versioncontrol");
+		TextAsset versionAsset = Resources.Load<TextAsset>("versioncontrol");
 		
-		WriteJsonData ("versioncontrol", _v_c_T.text);
+		WriteJsonData ("versioncontrol", versionAsset.text);
 
 		for(int i=1;i<=14;i++)
 		{
 
-			TextAsset _t = Resources.Load<TextAsset>("q"+i);
+			TextAsset questionAsset = Resources.Load<TextAsset>("q"+i);
 
-			WriteJsonData ("q"+i, _t.text);
+			WriteJsonData ("q"+i, questionAsset.text);
 
 
 			if(i==14)

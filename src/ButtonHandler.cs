@@ -92,32 +92,32 @@ public class ButtonHandler : MonoBehaviour {
 		
 		// The name of the tapped button selects the lifeline. Names must match these strings
 		// exactly.
-		String tempStr = EventSystem.current.currentSelectedGameObject.name;
-		Debug.Log ("Btn Clicked = " + tempStr);
+		String buttonName = EventSystem.current.currentSelectedGameObject.name;
+		Debug.Log ("Btn Clicked = " + buttonName);
 		
-		if (tempStr == "AudiencePoll") {
-			MainGameScript._mainGameScript.LifeLineString = tempStr;
+		if (buttonName == "AudiencePoll") {
+			MainGameScript._mainGameScript.LifeLineString = buttonName;
 			MainGameScript._mainGameScript.ShowLifeLinePopUp ();
-		} else if (tempStr == "DoubleDip") {
-			MainGameScript._mainGameScript.LifeLineString = tempStr;
+		} else if (buttonName == "DoubleDip") {
+			MainGameScript._mainGameScript.LifeLineString = buttonName;
 			MainGameScript._mainGameScript.ShowLifeLinePopUp ();
-		} else if (tempStr == "5050") {
-			MainGameScript._mainGameScript.LifeLineString = tempStr;
+		} else if (buttonName == "5050") {
+			MainGameScript._mainGameScript.LifeLineString = buttonName;
 			MainGameScript._mainGameScript.ShowLifeLinePopUp ();
-		} else if (tempStr == "FlipQuestion") {
-			MainGameScript._mainGameScript.LifeLineString = tempStr;
+		} else if (buttonName == "FlipQuestion") {
+			MainGameScript._mainGameScript.LifeLineString = buttonName;
 			MainGameScript._mainGameScript.ShowLifeLinePopUp ();
 		}
 		
 	}
 	
 	public void LifeLinePopClicked(){
-		string s_String = EventSystem.current.currentSelectedGameObject.name;
+		string buttonName = EventSystem.current.currentSelectedGameObject.name;
 		MainGameScript._mainGameScript.HideLifeLinePopUp ();
 		
-		if (s_String == "BtnYes") {
+		if (buttonName == "BtnYes") {
 			MainGameScript._mainGameScript.LifeLineTaken ();
-		} else if (s_String == "BtnNo") {
+		} else if (buttonName == "BtnNo") {
 			// Declining restores tapping and clears the pending choice, so another lifeline can be
 			// picked.
 			DocumentClass._docClass.isLifeLineTappable = true;
@@ -315,22 +315,22 @@ public class ButtonHandler : MonoBehaviour {
 	}
 
 	public void OnCurrencyClicked(){
-		String tempStr = EventSystem.current.currentSelectedGameObject.name;
+		String buttonName = EventSystem.current.currentSelectedGameObject.name;
 		// The choice is stored under "CurrencySelected". An unknown name keeps the previous value,
 		// and the highlight refreshes either way.
-		if (tempStr == "DollarCurrency") {
+		if (buttonName == "DollarCurrency") {
 			PlayerPrefs.SetString("CurrencySelected","Dollar");
 			print ("Dollar Selected");
-		} else if (tempStr == "GBPCurrency") {
+		} else if (buttonName == "GBPCurrency") {
 			PlayerPrefs.SetString("CurrencySelected","GBP");
 			print ("GBP Selected");
-		} else if (tempStr == "YenCurrency") {
+		} else if (buttonName == "YenCurrency") {
 			PlayerPrefs.SetString("CurrencySelected","Yen");
 			print ("Yen Selected");
-		} else if (tempStr == "EuroCurrency") {
+		} else if (buttonName == "EuroCurrency") {
 			PlayerPrefs.SetString("CurrencySelected","Euro");
 			print ("Euro Selected");
-		} else if (tempStr == "SwissCurrency") {
+		} else if (buttonName == "SwissCurrency") {
 			PlayerPrefs.SetString("CurrencySelected","Swiss");
 			print ("Swiss Selected");
 		}
